@@ -30,9 +30,9 @@ namespace environment
             if (System.IO.File.Exists("NetOpenX50.dll"))
             {
                 wasDllEx = true;
-                // Steps are chained with &&, so if the folder already exists md fails and neither
-                // move nor copy runs.
-                var dll = System.Diagnostics.Process.Start("CMD.exe", "cmd /c md C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old && cmd /c \"move C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old\\NetOpenX50-"+today+".dll\" && cmd /c \"copy NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\\"");
+                // md's result is not chained, so an existing backup folder from an earlier update
+                // doesn't stop the move; move and copy are chained with &&.
+                var dll = System.Diagnostics.Process.Start("CMD.exe", "cmd /c md C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old & cmd /c \"move C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old\\NetOpenX50-"+today+".dll\" && cmd /c \"copy NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\\"");
                 // Waits so the new library is in place before the registration check starts.
                 dll.WaitForExit();
             }else
