@@ -35,6 +35,7 @@ namespace environment
                 var dll = System.Diagnostics.Process.Start("CMD.exe", "cmd /c md C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old & cmd /c \"move C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old\\NetOpenX50-"+today+".dll\" && cmd /c \"copy NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\\"");
                 // Waits so the new library is in place before the registration check starts.
                 dll.WaitForExit();
+                wasDllEx = dll.ExitCode == 0;
             }else
             {
                 Console.WriteLine("Bu dizinde güncel NetOpenX50.dll bulunamadı. Mevcuttaki NetOpenx50.dll'i kullanılacak.\nYine de devam etmek istiyor musunuz?");
