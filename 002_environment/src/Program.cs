@@ -29,7 +29,6 @@ namespace environment
             System.Diagnostics.Process proc;
             if (System.IO.File.Exists("NetOpenX50.dll"))
             {
-                wasDllEx = true;
                 // md's result is not chained, so an existing backup folder from an earlier update
                 // doesn't stop the move; move and copy are chained with &&.
                 var dll = System.Diagnostics.Process.Start("CMD.exe", "cmd /c md C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old & cmd /c \"move C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old\\NetOpenX50-"+today+".dll\" && cmd /c \"copy NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\\"");
