@@ -11,7 +11,7 @@ namespace environment
             // Reads the machine-level PATH, not the process one, so the check and the later update
             // act on the value that persists for new processes.
             string path = Environment.GetEnvironmentVariable("PATH",EnvironmentVariableTarget.Machine);
-            string msbuildPath = System.Configuration.ConfigurationManager.AppSettings.Get("msbuildPath")?.ToString();
+            string msbuildPath = ConfigurationManager.AppSettings.Get("msbuildPath");
             // Stops only when neither PATH nor the config supplies MSBuild; either one alone is
             // enough to continue.
             if (!path.ToLower().Contains("msbuild") && string.IsNullOrEmpty(msbuildPath))
