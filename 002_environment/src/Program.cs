@@ -21,10 +21,9 @@ namespace environment
                 Console.ReadKey();
                 Environment.Exit(0);
             }
-            var date = DateTime.Today;
             // The short date follows the current culture, so separators other than "/" stay in the
             // backup file name.
-            string today = date.ToString("d").Replace("/","");
+            string today = DateTime.Today.ToString("d").Replace("/","");
             bool wasDllEx = false;
             System.Diagnostics.Process proc;
             if (System.IO.File.Exists("NetOpenX50.dll"))
