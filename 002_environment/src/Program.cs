@@ -30,10 +30,10 @@ namespace environment
             {
                 // md's result is not chained, so an existing backup folder from an earlier update
                 // doesn't stop the move; move and copy are chained with &&.
-                var dll = System.Diagnostics.Process.Start("CMD.exe", "cmd /c md C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old & cmd /c \"move C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old\\NetOpenX50-"+today+".dll\" && cmd /c \"copy NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\\"");
+                var swap = System.Diagnostics.Process.Start("CMD.exe", "cmd /c md C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old & cmd /c \"move C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\NetOpenX50Old\\NetOpenX50-"+today+".dll\" && cmd /c \"copy NetOpenX50.dll C:\\Netsis\\ENTERPRISE9\\TemelSet\\\"");
                 // Waits so the new library is in place before the registration check starts.
-                dll.WaitForExit();
-                wasDllEx = dll.ExitCode == 0;
+                swap.WaitForExit();
+                wasDllEx = swap.ExitCode == 0;
             }else
             {
                 Console.WriteLine("Bu dizinde güncel NetOpenX50.dll bulunamadı. Mevcuttaki NetOpenx50.dll'i kullanılacak.\nYine de devam etmek istiyor musunuz?");
